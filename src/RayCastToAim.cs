@@ -33,8 +33,8 @@ public class RayCastToAim : MonoBehaviour {
 
             gameObject.transform.parent.GetComponent<MeshRenderer>().material.mainTexture = redCH;
             Debug.DrawRay(transform.position, transform.forward *100, Color.blue);
-            delayForDamage(hit);
             getenemyInformation(hit);
+            delayForDamage(hit);
             // Assumes machineGuns has at least four children, each with a child of its own, which
             // is turned toward the hit point.
             for (int i = 0; i <4; i++)
@@ -71,8 +71,6 @@ public class RayCastToAim : MonoBehaviour {
             // 0.05 of the bar.
             if (PlayerPrefs.GetInt("levelno") == 8)
             {
-                // This runs before getenemyInformation, so the damage goes to the enemy targeted
-                // on an earlier frame; on the first hit currentEnemyHealth may not be set yet.
                 GamePlayManager.instance.currentEnemyHealth.GetComponent<EnemyHealthUI>().applyDamage(0.005f);
                 GameObject clone = Instantiate(GamePlayManager.instance.hitspark, hit.point, Quaternion.identity);
                 Destroy(clone, 2f);
