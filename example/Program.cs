@@ -90,7 +90,7 @@ public static class Program
         System.Console.WriteLine("no field " + field);
     }
 
-    /// <summary>Active state, position, text, fill, animator flags and audio of an object.</summary>
+    /// <summary>Active state, position, text, fill, animator flags, audio, mesh vertices and minimap items of an object.</summary>
     public static string Show(GameObject go)
     {
         string s = go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position;
@@ -98,10 +98,14 @@ public static class Program
         Image image = go.GetComponent<Image>();
         Animator anim = go.GetComponent<Animator>();
         AudioSource audio = go.GetComponent<AudioSource>();
+        MeshFilter mesh = go.GetComponent<MeshFilter>();
+        bl_MiniMap map = go.GetComponent<bl_MiniMap>();
         if (text != null) s += " text \"" + text.text + "\"";
         if (image != null) s += " fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture) + (image.enabled ? "" : " hidden");
         if (anim != null) s += " flags [" + string.Join(",", anim.setFlags) + "]";
         if (audio != null) s += " audio " + (audio.enabled ? "" : "off ") + (audio.isPlaying ? "playing" : "stopped");
+        if (mesh != null && mesh.mesh != null) s += " mesh [" + string.Join(", ", mesh.mesh.vertices) + "]";
+        if (map != null) s += " items [" + string.Join(", ", map.items.Select(i => i.Position)) + "]" + (map.hitEffect ? " hit effect" : "");
         return s;
     }
 }

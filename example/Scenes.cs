@@ -72,6 +72,7 @@ public static class Scenes
         s.racerCount = Audio(go, "racerCount");
         s.death = Audio(go, "death");
         s.police = Audio(go, "police", false);
+        s.police.playOnAwake = s.police.loop = true;
         s.blast = Audio(go, "blast");
         s.smallblast = Audio(go, "smallblast");
         s.cutscenesound = Audio(go, "cutscenesound", false);

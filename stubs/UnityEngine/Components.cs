@@ -12,12 +12,15 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float pitch = 1;
+        /// <summary>Plays when the source is enabled (the stand-in's default is off; scenes set it).</summary>
+        public bool playOnAwake;
         public bool isPlaying { get; private set; }
         /// <summary>Stand-in only: the clip PlayOneShot played last.</summary>
         public AudioClip lastOneShot;
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip oneShot) { lastOneShot = oneShot; isPlaying = true; }
+        void OnEnable() { if (playOnAwake) Play(); }
     }
 
     public class Animator : Behaviour
