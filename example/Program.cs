@@ -90,7 +90,8 @@ public static class Program
         System.Console.WriteLine("no field " + field);
     }
 
-    /// <summary>Active state, position, text, fill, animator flags and audio of an object.</summary>
+    /// <summary>Active state, position, text, fill, animator flags, audio, turn and line of an object,
+    /// with its children's animator flags and particles.</summary>
     public static string Show(GameObject go)
     {
         string s = go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position;
@@ -100,8 +101,19 @@ public static class Program
         AudioSource audio = go.GetComponent<AudioSource>();
         if (text != null) s += " text \"" + text.text + "\"";
         if (image != null) s += " fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture) + (image.enabled ? "" : " hidden");
-        if (anim != null) s += " flags [" + string.Join(",", anim.setFlags) + "]";
+        if (anim != null) s += " flags [" + string.Join(",", anim.setFlags) + "]" + (anim.speed != 1 ? " speed " + anim.speed.ToString(CultureInfo.InvariantCulture) : "");
         if (audio != null) s += " audio " + (audio.enabled ? "" : "off ") + (audio.isPlaying ? "playing" : "stopped");
+        if (go.transform.eulerAngles != Vector3.zero) s += " turned " + go.transform.eulerAngles;
+        LineRenderer line = go.GetComponent<LineRenderer>();
+        if (line != null) s += " line " + line.GetPosition(0) + " to " + line.GetPosition(1);
+        for (int i = 0; i < go.transform.childCount; i++)
+        {
+            GameObject child = go.transform.GetChild(i).gameObject;
+            Animator childAnim = child.GetComponent<Animator>();
+            ParticleSystem particles = child.GetComponent<ParticleSystem>();
+            if (childAnim != null) s += ", " + child.name + " flags [" + string.Join(",", childAnim.setFlags) + "]";
+            if (particles != null) s += ", " + child.name + (particles.enableEmission ? " emitting" : " not emitting");
+        }
         return s;
     }
 }
