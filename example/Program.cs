@@ -57,7 +57,7 @@ public static class Program
                 case "look": go.transform.LookAt(Find(w[2]).transform.position); break;
                 case "move": go.transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
                 case "set": Set(go, w[2], w[3]); break;
-                case "show": System.Console.WriteLine(Show(go)); break;
+                case "show": System.Console.WriteLine(w.Length > 2 ? w[1] + " " + w[2] + " = " + Get(go, w[2]) : Show(go)); break;
                 case "pref": System.Console.WriteLine(w[1] + " = " + PlayerPrefs.GetInt(w[1])); break;
                 default: System.Console.WriteLine("unknown command " + w[0]); break;
             }
@@ -90,7 +90,38 @@ public static class Program
         System.Console.WriteLine("no field " + field);
     }
 
-    /// <summary>Active state, position, text, fill, animator flags and audio of an object.</summary>
+    static bool Member(object o, string name, out object value)
+    {
+        const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        for (System.Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, all | BindingFlags.DeclaredOnly);
+            PropertyInfo p = f == null ? t.GetProperty(name, all | BindingFlags.DeclaredOnly) : null;
+            if (f == null && p == null) continue;
+            value = f != null ? f.GetValue(o) : p.GetValue(o);
+            return true;
+        }
+        value = null;
+        return false;
+    }
+
+    /// <summary>A field (or property) of the first component that has it; a dotted path reads on
+    /// into the value. An engine object shows as its name.</summary>
+    static string Get(GameObject go, string path)
+    {
+        string[] names = path.Split('.');
+        foreach (Component c in go.GetComponents())
+        {
+            object v;
+            if (!Member(c, names[0], out v)) continue;
+            for (int i = 1; i < names.Length && v != null; i++) if (!Member(v, names[i], out v)) return "no field " + path;
+            if (v == null || v is Object) return (Object)v ? ((Object)v).name : "null";
+            return v is float ? ((float)v).ToString("0.###", CultureInfo.InvariantCulture) : v + "";
+        }
+        return "no field " + path;
+    }
+
+    /// <summary>Active state, position, text, fill, animator flags, audio and GUI labels of an object.</summary>
     public static string Show(GameObject go)
     {
         string s = go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position;
@@ -102,6 +133,7 @@ public static class Program
         if (image != null) s += " fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture) + (image.enabled ? "" : " hidden");
         if (anim != null) s += " flags [" + string.Join(",", anim.setFlags) + "]";
         if (audio != null) s += " audio " + (audio.enabled ? "" : "off ") + (audio.isPlaying ? "playing" : "stopped");
+        if (go.GetComponents().Any(c => Engine.FindMethod(c.GetType(), "OnGUI") != null)) s += " gui [" + string.Join(", ", GUI.labels) + "]";
         return s;
     }
 }

@@ -203,6 +203,7 @@ public static class Scenes
         if (kind == "ship") With<Animation>(e).clip = new AnimationClip { length = 2 };
         EnemyRayCast attack = With<EnemyRayCast>(e);
         attack.mask = 1 << PlayerLayer;
+        attack.flakeGun = attack.droneGun = new Component[0]; // serialized arrays: empty, not null
         With<SinkFlyingEnemies>(e).enabled = false;
         With<SinkshipEnemies>(e).enabled = false;
         return e;
