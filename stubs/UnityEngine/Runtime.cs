@@ -44,7 +44,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Write(message + "", LogType.Log); }
-        public static void LogException(System.Exception e) { if (System.Environment.GetEnvironmentVariable("DBG") != null) System.Console.WriteLine(e.StackTrace); Write(e.GetType().Name + ": " + e.Message, LogType.Exception); }
+        public static void LogException(System.Exception e) { Write(e.GetType().Name + ": " + e.Message, LogType.Exception); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 
