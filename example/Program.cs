@@ -48,8 +48,9 @@ public static class Program
             {
                 case "wait": Engine.Run(Number(w[1])); break;
                 case "click":
-                    if (!go.GetComponents().Any(c => Engine.FindMethod(c.GetType(), w[2]) != null)) { System.Console.WriteLine("no method " + w[2]); break; }
-                    go.SendMessage(w[2], w.Length > 3 ? (object)Find(w[3]) ?? w[3] : null);
+                    MethodInfo method = go.GetComponents().Select(c => Engine.FindMethod(c.GetType(), w[2])).FirstOrDefault(m => m != null);
+                    if (method == null) { System.Console.WriteLine("no method " + w[2]); break; }
+                    go.SendMessage(w[2], Argument(method, w));
                     break;
                 case "press": Input.Press(w[1]); break;
                 case "release": Input.Release(w[1]); break;
@@ -66,6 +67,17 @@ public static class Program
         {
             System.Console.WriteLine("bad command: " + string.Join(" ", w));
         }
+    }
+
+    /// <summary>A button's argument: an object's name or a number; for a sound method, the clips of
+    /// the named audio objects.</summary>
+    static object Argument(MethodInfo method, string[] w)
+    {
+        if (w.Length < 4) return null;
+        System.Type type = method.GetParameters().Select(p => p.ParameterType).FirstOrDefault();
+        if (type == typeof(AudioClip)) return Find(w[3]).GetComponent<AudioSource>().clip;
+        if (type == typeof(AudioClip[])) return w.Skip(3).Select(n => Find(n).GetComponent<AudioSource>().clip).ToArray();
+        return (object)Find(w[3]) ?? w[3];
     }
 
     static System.Collections.Generic.IEnumerable<Component> GetComponents(this GameObject go) { return go.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == go); }
@@ -102,6 +114,9 @@ public static class Program
         if (image != null) s += " fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture) + (image.enabled ? "" : " hidden");
         if (anim != null) s += " flags [" + string.Join(",", anim.setFlags) + "]";
         if (audio != null) s += " audio " + (audio.enabled ? "" : "off ") + (audio.isPlaying ? "playing" : "stopped");
+        if (audio != null && audio.lastOneShot != null) s += " one-shot " + audio.lastOneShot.name + " pitch " + audio.pitch.ToString("0.###", CultureInfo.InvariantCulture);
+        Button button = go.GetComponent<Button>();
+        if (button != null) s += button.interactable ? " interactable" : " not interactable";
         return s;
     }
 }

@@ -75,8 +75,9 @@ public static class Scenes
         s.blast = Audio(go, "blast");
         s.smallblast = Audio(go, "smallblast");
         s.cutscenesound = Audio(go, "cutscenesound", false);
+        s.cutscenesound.playOnAwake = true;
         s.musicSource = Audio(go, "music", false);
-        s.musicSource.loop = true;
+        s.musicSource.loop = s.musicSource.playOnAwake = true;
     }
 
     static void Splash()

@@ -48,7 +48,7 @@ public class SoundManager : MonoBehaviour {
 
     public void PlaySingle (AudioClip clip)
 	{
-      
+		effectsButton.PlayOneShot(clip);
 	}
 	
     
@@ -128,6 +128,7 @@ public class SoundManager : MonoBehaviour {
 		// and Length-1. Called with no clips, the range is 0 to 0.
 		int randomIndex = Random.Range(0, clips.Length);
 		float randomPitch = Random.Range(lowPitchRange, highPitchRange);
-
+		effectsButton.pitch = randomPitch;
+		effectsButton.PlayOneShot(clips[randomIndex]);
     }
 }

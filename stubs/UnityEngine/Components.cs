@@ -12,12 +12,16 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float pitch = 1;
+        /// <summary>Plays each time the source is enabled (off by default here, unlike the engine).</summary>
+        public bool playOnAwake;
         public bool isPlaying { get; private set; }
         /// <summary>Stand-in only: the clip PlayOneShot played last.</summary>
         public AudioClip lastOneShot;
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip oneShot) { lastOneShot = oneShot; isPlaying = true; }
+        void OnEnable() { if (playOnAwake) Play(); }
+        void OnDisable() { Stop(); }
     }
 
     public class Animator : Behaviour
