@@ -12,7 +12,7 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float pitch = 1;
-        /// <summary>Plays when the source is enabled (the stand-in's default is off; scenes set it).</summary>
+        /// <summary>Plays each time the source is enabled (off by default here, unlike the engine).</summary>
         public bool playOnAwake;
         public bool isPlaying { get; private set; }
         /// <summary>Stand-in only: the clip PlayOneShot played last.</summary>
@@ -21,6 +21,7 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip oneShot) { lastOneShot = oneShot; isPlaying = true; }
         void OnEnable() { if (playOnAwake) Play(); }
+        void OnDisable() { Stop(); }
     }
 
     public class Animator : Behaviour
