@@ -169,7 +169,7 @@ public static class Scenes
 
     /// <summary>An enemy as the scripts read it: tag, layer, collider, child 0 weapons, child 1
     /// health bar, attack and sinking scripts. Ships sit on a path parent of their own.</summary>
-    static GameObject Enemy(string kind, string name, GameObject level, float x, float z, Texture none)
+    static GameObject Enemy(string kind, string name, GameObject level, float x, float z)
     {
         GameObject parent = level;
         if (kind == "ship")
@@ -325,7 +325,8 @@ public static class Scenes
         writer.gpmanager = gp;
         gp.textwriter = writer;
 
-        // Army bases, start points and the ten levels' enemies, each level 1000 units apart.
+        // Army bases, start points and the ten levels' enemies, each level 1000 units apart; the
+        // enemies stand in rows of four, 120 units apart, so only the first row is in range at the start.
         gp.armyBase = new[] { New("armyBase1", active: false), New("armyBase2", active: false) };
         levels.levelsposition = new GameObject[10];
         levels.levelsArray = new GameObject[10];
@@ -338,7 +339,7 @@ public static class Scenes
             {
                 string kind = kinds[i] == "m551" ? "mvehicle" : kinds[i];
                 string name = kinds[i] == "m551" ? "m551" : "L" + (n + 1) + kind + (i + 1);
-                Enemy(kind, name, levels.levelsArray[n], (i % 4) * 12 - 18, 40 + (i / 4) * 12, white);
+                Enemy(kind, name, levels.levelsArray[n], (i % 4) * 12 - 18, 40 + (i / 4) * 120);
             }
         }
 
