@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Harness;
@@ -9,16 +8,6 @@ public class CombatTests
 {
     static GamePlayManager Gp => GamePlayManager.instance;
     static float PlayerBar => Get<Image>("playerHealth").fillAmount;
-
-    /// <summary>Level n of GamePlayScene, after the splash's sound manager, its Start run.</summary>
-    static void Level(int n)
-    {
-        Load("Splash", false);
-        PlayerPrefs.SetInt("levelno", n);
-        SceneManager.LoadScene("GamePlayScene");
-        Engine.Frame(0);
-        Engine.Frame(0);
-    }
 
     static Image Bar(string enemy) => Obj(enemy).transform.GetChild(1).GetComponent<Image>();
     static int Count(GameObject go, string name) => go.GetComponentsInChildren<Transform>(true).Count(t => t.name == name);
@@ -30,7 +19,7 @@ public class CombatTests
     [InlineData(8, "m551", 0.005f)]
     public void AimPicksEnemyAndGunsTakeTheirShareEachFrame(int level, string enemy, float damage)
     {
-        Level(level);
+        Play(level);
         Do("look aim " + enemy + "\nwait 0.02");
         Assert.Equal("redCH", Get<MeshRenderer>("aim").material.mainTexture.name);
         Assert.Same(Obj(enemy), Gp.currentEnemy);
@@ -49,7 +38,7 @@ public class CombatTests
     [InlineData(8, "m551", 0.7f)]
     public void RocketsLaunchAfterTwoSecondsAndHomeOnTheEnemy(int level, string enemy, float left)
     {
-        Level(level);
+        Play(level);
         Do("look aim " + enemy + "\nwait 0.02\nclick GamePlayManager rocketLaunchPlayerShip\nwait 1.9");
         Rocket r = FirstRocket(0);
         Assert.Equal("11", Gp.rocketCounterText.text);
@@ -64,7 +53,7 @@ public class CombatTests
     [Fact]
     public void RocketWithNoEnemyFliesAtTheAimPointAndIsGoneAfterEightSeconds()
     {
-        Level(1);
+        Play(1);
         Do("click GamePlayManager rocketLaunchPlayerShip\nwait 2.1");
         Rocket r = FirstRocket(0);
         Along(r.transform.forward, Gp.aimPoint.transform.position - r.transform.position, 0.9998f);
@@ -77,7 +66,7 @@ public class CombatTests
     [Fact]
     public void MissilesFireUpToFourEachAfterItsDelayAtTheTarget()
     {
-        Level(1);
+        Play(1);
         MissileFire rack = Gp.missile.GetComponent<MissileFire>();
         Do("click missile demoFire\nwait 3.1");
         Assert.True(rack.GetComponent<Animator>().GetBool("RaiseMissileRack"));
@@ -98,7 +87,7 @@ public class CombatTests
     [Fact]
     public void LevelTwoShipByGunsHeliByRocketsCountEachDeathOnceThenCutsceneManager()
     {
-        Level(2);
+        Play(2);
         Do("look aim L2ship1\nwait 0.02\nclick GamePlayManager firePlayerShipGunsDown\nwait 1\nclick GamePlayManager firePlayerShipGunsUp\nwait 10");
         Assert.Equal(1, LevelsManager.instance.currentdeadEnemy);
         Assert.False(Gp.csmgr.activeSelf);
@@ -112,7 +101,7 @@ public class CombatTests
     [InlineData(false)]
     public void HealthBandsSpawnEachFireOnceAndNoneOnTheEdges(bool player)
     {
-        Level(1);
+        Play(1);
         Do("look aim L1ship1\nwait 0.02");
         GameObject owner = player ? Gp.playership : Obj("L1ship1");
         System.Action<float> hit = player ? Get<PlayerHealth>("playerHealth").applyDamage : Bar("L1ship1").GetComponent<EnemyHealthUI>().applyDamage;
@@ -132,7 +121,7 @@ public class CombatTests
     [InlineData(5, "L5mvehicle2", 2f)]
     public void EachKindDiesItsOwnWayAndIsCountedOnce(int level, string name, float gone)
     {
-        Level(level);
+        Play(level);
         GameObject e = Obj(name);
         float y = e.transform.position.y;
         Do("look aim " + name + "\nwait 0.02\nclick GamePlayManager firePlayerShipGunsDown\nwait 0.5");
@@ -152,7 +141,7 @@ public class CombatTests
     [Fact]
     public void EnemiesInRangeAimPauseAndFireThenStopOutOfRange()
     {
-        Level(2);
+        Play(2);
         Vector3 ship = Obj("L2ship1").transform.position, heli = Obj("L2heli2").transform.position;
         Do("wait 1");
         Assert.Equal(ship, Obj("L2ship1").transform.position);
@@ -173,7 +162,7 @@ public class CombatTests
     [InlineData(8, 3f)]
     public void EnemyFirePeriodTakesOneHundredthOfThePlayerBar(int level, float period)
     {
-        Level(level);
+        Play(level);
         Do("wait " + (period - 0.1f));
         Assert.Equal(1f, PlayerBar);
         Do("wait 0.2");
@@ -183,7 +172,7 @@ public class CombatTests
     [Fact]
     public void EnemyRocketOnLayerFifteenHitsThePlayer()
     {
-        Level(8);
+        Play(8);
         Rocket r = Obj("m551").GetComponentInChildren<Rocket>();
         Do("wait 6.5");
         Assert.True(r == null);
@@ -194,7 +183,7 @@ public class CombatTests
     [Fact]
     public void PlayerAtZeroBlowsUpAndFailsThreeSecondsLater()
     {
-        Level(2);
+        Play(2);
         Gp.playerHealth.GetComponent<Image>().fillAmount = 0.01f;
         Do("wait 0.6");
         Assert.Equal(3, Enumerable.Range(1, 3).Sum(i => Count(Gp.playership, "miniexplosion" + i + "(Clone)")));
@@ -216,7 +205,7 @@ public class CombatTests
     [InlineData(35, 3f)]
     public void FlakeSizeFollowsTheShipSpeedBands(int speed, float size)
     {
-        Level(1);
+        Play(1);
         Do("set PlayerShip speed " + speed + "\nwait 0.02");
         Assert.Equal(size, Get<ParticleAnimator>("flakes").sizeGrow);
     }
@@ -224,7 +213,7 @@ public class CombatTests
     [Fact]
     public void HudShowsFrameTimeSweepsTheCrosshairAndTurnsBarsToTheCamera()
     {
-        Level(1);
+        Play(1);
         // The sweep's progress is static and outlives the scene.
         typeof(MoveCrossHair).GetField("t", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0f);
         Do("look PlayerShip L1ship1\npress mouse0\nwait 1");

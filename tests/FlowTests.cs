@@ -8,17 +8,6 @@ using static Harness;
 /// <summary>Gameplay flow: level setup and end, panels, buttons, sounds.</summary>
 public class FlowTests
 {
-    /// <summary>The splash's sound manager, then GamePlayScene on the level, its Starts run.</summary>
-    static void Play(int level, int total = 10)
-    {
-        Load("Splash", false);
-        PlayerPrefs.SetInt("levelno", level);
-        PlayerPrefs.SetInt("totallevelsno", total);
-        SceneManager.LoadScene("GamePlayScene");
-        Engine.Frame(0);
-        Engine.Frame(0.02f);
-    }
-
     /// <summary>As the last death: enemies gone, count at the limit, cutscene manager on.</summary>
     static void End()
     {

@@ -18,6 +18,17 @@ public static class Harness
         Engine.Frame(0);
     }
 
+    /// <summary>The splash's sound manager, then GamePlayScene on the level, its Starts run.</summary>
+    public static void Play(int level, int total = 10)
+    {
+        Load("Splash", false);
+        PlayerPrefs.SetInt("levelno", level);
+        PlayerPrefs.SetInt("totallevelsno", total);
+        SceneManager.LoadScene("GamePlayScene");
+        Engine.Frame(0);
+        Engine.Frame(0);
+    }
+
     /// <summary>Runs host commands, one a line.</summary>
     public static void Do(string commands)
     {
