@@ -2,7 +2,7 @@
 // and interstitial state so a run can tell what the game asked for.
 using System.Collections.Generic;
 
-public enum MoPubAdPosition { TOP, BOTTOM }
+public enum MoPubAdPosition { BOTTOM }
 
 public static class MoPubAds
 {

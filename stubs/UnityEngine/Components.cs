@@ -105,7 +105,6 @@ namespace UnityEngine
     public struct NavMeshHit
     {
         public Vector3 position;
-        public bool hit;
     }
 
     public static class NavMesh
@@ -115,7 +114,7 @@ namespace UnityEngine
         {
             hit = new NavMeshHit();
             if (Mathf.Abs(sourcePosition.y) > maxDistance) return false;
-            hit = new NavMeshHit { position = new Vector3(sourcePosition.x, 0, sourcePosition.z), hit = true };
+            hit = new NavMeshHit { position = new Vector3(sourcePosition.x, 0, sourcePosition.z) };
             return true;
         }
     }

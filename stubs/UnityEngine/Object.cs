@@ -183,7 +183,6 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(System.Collections.IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine((System.Collections.IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null)); }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(r => r.owner == this); }
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, rate = -1 }); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate }); }
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }

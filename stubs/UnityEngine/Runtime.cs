@@ -11,12 +11,9 @@ namespace UnityEngine
         public static Vector3 mousePosition;
 
         static string Name(KeyCode k) { return k.ToString().ToLowerInvariant(); }
-        public static bool GetKey(string key) { return held.Contains(key); }
         public static bool GetKeyDown(string key) { return down.Contains(key); }
         public static bool GetKeyUp(string key) { return up.Contains(key); }
-        public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
         public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
-        public static bool GetKeyUp(KeyCode key) { return GetKeyUp(Name(key)); }
         public static bool GetMouseButton(int button) { return held.Contains("mouse" + button); }
         public static bool GetButtonDown(string button) { return button == "Fire1" && down.Contains("mouse0"); }
         public static float GetAxis(string axis) { return axis == "Mouse X" ? dx : axis == "Mouse Y" ? dy : 0; }
