@@ -197,7 +197,9 @@ public static class Scenes
         With<_CustomUtilities.CameraFacingBillboard>(bar);
         if (kind == "heli")
         {
-            With<AudioSource>(e);
+            AudioSource sound = With<AudioSource>(e);
+            sound.playOnAwake = true; // plays once EnemyRayCast enables it for the attack
+            sound.enabled = false;
             splineMove path = With<splineMove>(e);
             path.waypoints = new[] { e.transform.position, e.transform.position + new Vector3(20, 0, 0) };
             path.speed = 1;
@@ -248,8 +250,7 @@ public static class Scenes
         ui.gpManager = gp;
 
         WeaponsController wc = With<WeaponsController>(New("WeaponsController"));
-        wc.atRockets = wc.atMissile = wc.atDrone = true;
-        wc.enemyMissileTarget = New("enemyMissileTarget", null, 0, 0, 80);
+        wc.atRockets = wc.atMissile = wc.atDrone = wc.atGatling = true;
 
         // Player ship with its guns, rockets, missiles and crosshair.
         GameObject ship = New("PlayerShip");
@@ -257,6 +258,7 @@ public static class Scenes
         Box(ship, 6, 4, 14);
         With<VehicleController>(ship);
         gp.playership = ship;
+        wc.enemyMissileTarget = New("enemyMissileTarget", ship, 0, 0, 80); // missiles fly ahead of the ship
         GameObject flakes = New("flakes", ship, 0, 0, -7);
         With<ParticleAnimator>(flakes);
         With<FlakeParticleEmitter>(flakes);

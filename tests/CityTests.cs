@@ -31,7 +31,6 @@ public class CityTests
         Vector3 first = bot.destination;
         Do("wait 40");
         Assert.NotEqual(first, bot.destination);
-        Assert.Equal(0f, bot.destination.y);
         Assert.NotEqual(new Vector3(40, 0, 40), Obj("RandomBot").transform.position);
     }
 

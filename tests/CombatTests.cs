@@ -27,6 +27,7 @@ public class CombatTests
         Along(barrel.forward, Obj(enemy).transform.position - barrel.position, 0.98f);
         Do("click GamePlayManager firePlayerShipGunsDown\nwait 0.1");
         Assert.Equal(1 - 5 * damage, Bar(enemy).fillAmount, 3);
+        Assert.True(Get<Animator>("gatlingGun1").GetBool("Firing"));
         Assert.NotNull(Obj("hitspark(Clone)"));
         Gp.playership.transform.position += new Vector3(0, 0, -100);
         Do("look aim " + enemy + "\nwait 0.02");
@@ -66,7 +67,7 @@ public class CombatTests
     [Fact]
     public void MissilesFireUpToFourEachAfterItsDelayAtTheTarget()
     {
-        Play(1);
+        Play(2);
         MissileFire rack = Gp.missile.GetComponent<MissileFire>();
         Do("click missile demoFire\nwait 3.1");
         Assert.True(rack.GetComponent<Animator>().GetBool("RaiseMissileRack"));
@@ -81,7 +82,7 @@ public class CombatTests
         Assert.NotEqual(start, body.position);
         Assert.False(rack.GetComponent<Animator>().GetBool("RaiseMissileRack"));
         Do("wait 5");
-        Assert.All(rack.missileList, m => Assert.InRange(Vector3.Distance(m.transform.parent.position, new Vector3(0, 0, 80)), 0, 1));
+        Assert.All(rack.missileList, m => Assert.InRange(Vector3.Distance(m.transform.parent.position, Gp.playership.transform.position + new Vector3(0, 0, 80)), 0, 1));
     }
 
     [Fact]
@@ -143,7 +144,9 @@ public class CombatTests
     {
         Play(2);
         Vector3 ship = Obj("L2ship1").transform.position, heli = Obj("L2heli2").transform.position;
+        Assert.False(Get<AudioSource>("L2heli2").isPlaying);
         Do("wait 1");
+        Assert.True(Get<AudioSource>("L2heli2").isPlaying);
         Assert.Equal(ship, Obj("L2ship1").transform.position);
         Assert.Equal(heli, Obj("L2heli2").transform.position);
         Assert.Equal(new[] { true, true, false }, new[] { "flak1", "flak2", "flak3" }.Select(g => Get<Animator>(g).GetBool("Firing")));

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -59,6 +60,10 @@ public class FlowTests
         Play(2);
         Do("wait 2\nclick objectiveText skipObjectives\nwait 2.5");
         Assert.Equal("2 : 58", Txt("timer"));
+        Obj("mainUI").SetActive(false); // as a cutscene hides it: the countdown goes on
+        Do("wait 1");
+        Obj("mainUI").SetActive(true);
+        Assert.Equal("2 : 57", Txt("timer"));
         Do("set timer minute 0\nset timer countdown 2\nwait 2.1");
         Assert.False(Txt("timer") != "0 : 0" || On("levelTimesUpPanel"));
         Do("wait 1");
@@ -262,8 +267,16 @@ public class FlowTests
         Do("click SoundManager PlaySingle blast");
         Assert.Same(sm.blast.clip, sm.effectsButton.lastOneShot);
         Random.InitState(3);
-        Do("click SoundManager RandomizeSfx levelComp levelFail death");
-        Assert.Contains(sm.effectsButton.lastOneShot, new[] { sm.levelComp.clip, sm.levelFail.clip, sm.death.clip });
-        Assert.InRange(sm.effectsButton.pitch, 0.95f, 1.05f);
+        var clips = new HashSet<AudioClip>();
+        var pitches = new HashSet<float>();
+        for (int i = 0; i < 8; i++)
+        {
+            Do("click SoundManager RandomizeSfx levelComp levelFail death");
+            clips.Add(sm.effectsButton.lastOneShot);
+            pitches.Add(sm.effectsButton.pitch);
+        }
+        Assert.Subset(new HashSet<AudioClip> { sm.levelComp.clip, sm.levelFail.clip, sm.death.clip }, clips);
+        Assert.True(clips.Count > 1 && pitches.Any(p => p != 1f));
+        Assert.All(pitches, p => Assert.InRange(p, 0.95f, 1.05f));
     }
 }

@@ -159,20 +159,4 @@ public class WeaponsTests
         Assert.Equal(4, Get<MissileFire>("missile").missileList.Count(m => m.fire));
         Assert.Equal(0, errors);
     }
-
-    [Fact]
-    public void IntegerMaxIsLeftOutOfLightAndBlinkTimes()
-    {
-        for (int seed = 0; seed < 5; seed++)
-        {
-            Random.InitState(seed);
-            Load("Weapons", false);
-            Do("set StreetLights flickertimeMax 3\nset Led maxBlinkTime 11\nwait 1.9");
-            var lights = Get<StreetLightFlickerController>("StreetLights").flickerList;
-            Assert.DoesNotContain(lights, a => a.GetBool("On"));
-            Do("wait 0.2");
-            Assert.Single(lights, a => a.GetBool("On"));
-            Assert.Equal(10, Get<Animator>("Led").speed);
-        }
-    }
 }

@@ -11,7 +11,6 @@ namespace EVP
 
     public class VehicleCameraController : MonoBehaviour
     {
-        [System.Serializable]
         public class SmoothFollowSettings { public float distance = 10; public float height = 5; }
 
         public Transform target;

@@ -1,5 +1,5 @@
-// Stand-in for the MoPub ad SDK wrapper: no ads are fetched or shown; the calls only keep the banner
-// and interstitial state so a run can tell what the game asked for.
+// Stand-in for the MoPub ad SDK wrapper: no ads are fetched or shown; each call is printed and
+// keeps the banner and interstitial state so a run can tell what the game asked for.
 using System.Collections.Generic;
 
 public enum MoPubAdPosition { BOTTOM }
@@ -16,10 +16,12 @@ public static class MoPubAds
     public static readonly HashSet<string> loadedAds = new HashSet<string>();
     public static int adsShown;
 
-    public static void initBanner(string adUnitId, MoPubAdPosition position) { bannerCreated = true; }
-    public static void showBanner() { bannerShown = bannerCreated; }
-    public static void hideBanner() { bannerShown = false; }
-    public static void destroyBanner() { bannerCreated = bannerShown = false; }
-    public static void loadAd(string adUnitId) { loadedAds.Add(adUnitId); }
-    public static void showAd(string adUnitId) { if (loadedAds.Contains(adUnitId)) adsShown++; }
+    public static void initBanner(string adUnitId, MoPubAdPosition position) { Print("initBanner " + adUnitId + " " + position); bannerCreated = true; }
+    public static void showBanner() { Print("showBanner"); bannerShown = bannerCreated; }
+    public static void hideBanner() { Print("hideBanner"); bannerShown = false; }
+    public static void destroyBanner() { Print("destroyBanner"); bannerCreated = bannerShown = false; }
+    public static void loadAd(string adUnitId) { Print("loadAd " + adUnitId); loadedAds.Add(adUnitId); }
+    public static void showAd(string adUnitId) { Print("showAd " + adUnitId + (loadedAds.Contains(adUnitId) ? "" : " (not loaded)")); if (loadedAds.Contains(adUnitId)) adsShown++; }
+
+    static void Print(string call) { UnityEngine.Debug.Log("MoPub " + call); }
 }

@@ -40,9 +40,8 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        public bool isPlaying { get; private set; }
-        public bool Play() { isPlaying = true; return true; }
-        public void Stop() { isPlaying = false; }
+        public bool Play() { return true; }
+        public void Stop() { }
     }
 
     public class ParticleSystem : Component { public bool enableEmission; }
@@ -57,7 +56,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material material = new Material();
     }
 
@@ -99,7 +97,7 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh;
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+        public Mesh sharedMesh { get { return mesh; } }
     }
 
     public struct NavMeshHit

@@ -165,24 +165,21 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
-        public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public Color(float r, float g, float b, float a = 1) { }
         public static Color red { get { return new Color(1, 0, 0); } }
         public static Color blue { get { return new Color(0, 0, 1); } }
     }
 
     public struct Rect
     {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public struct LayerMask
     {
         public int value;
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-        public static implicit operator int(LayerMask m) { return m.value; }
     }
 
-    public enum KeyCode { None, Escape, F, H, X }
+    public enum KeyCode { Escape, H }
 }

@@ -16,27 +16,24 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !IsNull(o); }
-        public override bool Equals(object o) { return ReferenceEquals(this, o); }
-        public override int GetHashCode() { return base.GetHashCode(); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = (GameObject)(Object)original;
             GameObject copy = source.Clone();
             copy.name = source.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Physics.Dirty();
             Engine.Refresh(copy);
-            return original is GameObject ? (T)(Object)copy : (T)(Object)copy.GetComponent(original.GetType());
+            return (T)(Object)copy;
         }
 
         public static void Destroy(Object obj, float t = 0) { Engine.Destroy(obj, t); }
 
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go) go.transform.root.gameObject.keep = true;
+            ((GameObject)obj).transform.root.gameObject.keep = true;
         }
     }
 
@@ -58,7 +55,7 @@ namespace UnityEngine
         internal bool keep;
         internal readonly List<Component> components = new List<Component>();
 
-        public GameObject(string name = "New Game Object")
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform { gameObject = this };
@@ -118,7 +115,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named method on every script of this object, converting the argument
-        /// to the parameter's type where it is a number.</summary>
+        /// to the parameter's type where it is a number; a method of more parameters logs an error.</summary>
         public void SendMessage(string methodName, object value = null)
         {
             foreach (Component c in components.ToArray())
@@ -126,6 +123,7 @@ namespace UnityEngine
                 var m = Engine.FindMethod(c.GetType(), methodName);
                 if (m == null || !(c is MonoBehaviour)) continue;
                 var ps = m.GetParameters();
+                if (ps.Length > 1) { Debug.LogError("Failed to call function " + methodName + " of class " + c.GetType().Name + ": it takes " + ps.Length + " parameters"); continue; }
                 object[] args = ps.Length == 0 ? new object[0] : new[] {
                     value == null || ps[0].ParameterType.IsInstanceOfType(value) ? value
                     : System.Convert.ChangeType(value, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
@@ -159,7 +157,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public bool CompareTag(string t) { return gameObject.CompareTag(t); }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(System.Type type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
@@ -188,7 +185,7 @@ namespace UnityEngine
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
     }
 
-    public enum Space { World, Self }
+    public enum Space { Self }
 
     public class Transform : Component
     {
@@ -227,7 +224,7 @@ namespace UnityEngine
             set { localRotation = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, Vector3.one); } }
 
@@ -242,7 +239,7 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
+            position += rotation * translation;
         }
     }
 }

@@ -15,11 +15,10 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
         internal override bool Bounds(out Vector3 min, out Vector3 max)
         {
-            Vector3 c = transform.position + center;
+            Vector3 c = transform.position;
             min = c - size / 2;
             max = c + size / 2;
             return true;

@@ -36,11 +36,12 @@ namespace UnityEngine
         public static void DeleteAll() { ints.Clear(); }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Log, Exception }
 
     public static class Debug
     {
         public static void Log(object message) { Write(message + "", LogType.Log); }
+        public static void LogError(object message) { Write(message + "", LogType.Error); }
         public static void LogException(System.Exception e) { Write(e.GetType().Name + ": " + e.Message, LogType.Exception); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
