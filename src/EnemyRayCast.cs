@@ -93,9 +93,8 @@ public class EnemyRayCast : MonoBehaviour {
 			Collider[] hitColliders = Physics.OverlapSphere (transform.position, 60f, mask.value);
 
 
-			// The body runs once per collider found, so player damage through getFireDelay scales
-			// with how many colliders are in range.
-			for (int i = 0; i < hitColliders.Length; i++) {
+			// The body runs once per frame while any collider is in range, however many there are.
+			if (hitColliders.Length > 0) {
 
 
 					isfirestopped = true;
@@ -110,7 +109,9 @@ public class EnemyRayCast : MonoBehaviour {
 						// on its path to aim.
 						if (distance < 10f) {
 
-							GetComponent<splineMove> ().Resume ();
+							if (GetComponent<splineMove> () != null) {
+								GetComponent<splineMove> ().Resume ();
+							}
 
 
 						} else if (GetComponent<splineMove> () != null) {

@@ -146,7 +146,10 @@ public class GamePlayManager : MonoBehaviour
 		if (timer.GetComponent<Timer> ().countdown <= 0 && timer.GetComponent<Timer> ().minute <= 0)
 		{
 			gpuictrl.levelTimesUpPanel.SetActive(true);
-			SoundManager.instance.levelFail.Play ();
+			if (SoundManager.instance != null)
+			{
+				SoundManager.instance.levelFail.Play ();
+			}
 		}
 		else 
 		{

@@ -72,11 +72,10 @@ public class GamePlayUIController : MonoBehaviour
 
 	public void rocketLaunchPlayerShip()
 	{
-			// The rockets fire even when the counter is already zero; only the displayed count is
-			// stopped from going negative.
+			// The rockets fire only while the counter is above zero.
+			if (GamePlayManager.instance.rocketCounter > 0) {
 			gpManager.rocket.transform.GetChild (0).GetComponent<RocketFire> ().fireRocket ();
 			gpManager.rocket.transform.GetChild (1).GetComponent<RocketFire> ().fireRocket ();
-			if (GamePlayManager.instance.rocketCounter > 0) {
 			GamePlayManager.instance.rocketCounter -= 1;
 			GamePlayManager.instance.rocketCounterText.text = GamePlayManager.instance.rocketCounter.ToString ();
 			}

@@ -58,10 +58,11 @@ public class LevelSelectionController : MonoBehaviour
 		}
 		levelImage [0].SetActive(true);
 		Debug.Log (PlayerPrefs.GetInt ("totallevelsno") + " " + PlayerPrefs.GetInt ("levelno"));
-		// A first run stores 1 unlocked level without hiding any lock on this call; later calls
-		// hide locks 0 to count-1.
+		// A first run stores 1 unlocked level and hides the first lock; later calls hide locks 0 to
+		// count-1.
 		if (PlayerPrefs.GetInt ("totallevelsno") == 0) {
 			PlayerPrefs.SetInt ("totallevelsno", 1);
+			lockImg [0].SetActive (false);
 		} else {
 			// lockImg must hold at least 10 entries, since the count can reach 10.
 			for (int i = 0; i < PlayerPrefs.GetInt ("totallevelsno"); i++) {

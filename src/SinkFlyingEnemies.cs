@@ -20,9 +20,9 @@ public class SinkFlyingEnemies : MonoBehaviour {
             // Lerping by deltaTime/2 closes about half of a percent of the remaining gap each
             // frame at 60fps, so the descent slows as it nears the target and never quite arrives.
             transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y, -0.89f, Time.deltaTime/ 2), transform.position.z);
-            // At 60fps this sets the pitch to about 5 degrees each frame rather than building it
-            // up over time.
-            transform.rotation = Quaternion.Euler(Mathf.LerpAngle(0.0f, 15.0f, Time.deltaTime * 20), transform.eulerAngles.y, transform.eulerAngles.z);
+            // The pitch closes on 15 degrees from its current angle, a third of the gap each frame
+            // at 60fps.
+            transform.rotation = Quaternion.Euler(Mathf.LerpAngle(transform.eulerAngles.x, 15.0f, Time.deltaTime * 20), transform.eulerAngles.y, transform.eulerAngles.z);
             transform.Translate(Vector3.forward * Time.deltaTime);
         }
        

@@ -30,8 +30,8 @@ public class Timer : MonoBehaviour
         }
         else
         {
-            // When a minute runs out, the next tick only reloads the seconds without redrawing the
-            // label, so each rollover adds one extra second.
+            // When a minute runs out, the next tick starts the next minute at 59 seconds and
+            // redraws the label.
             if(minute <= 0 && countdown <= 0)
                 {
            gpManager.levelFail();
@@ -40,7 +40,8 @@ public class Timer : MonoBehaviour
             else
             {
             minute--;
-            countdown = 60;
+            countdown = 59;
+            gameObject.GetComponent<Text>().text = minute.ToString() + " : " + countdown.ToString();
             }
         }
     }

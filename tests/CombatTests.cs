@@ -20,12 +20,11 @@ public class CombatTests
     public void AimPicksEnemyAndGunsTakeTheirShareEachFrame(int level, string enemy, float damage)
     {
         Play(level);
-        Do("look aim " + enemy + "\nwait 0.02");
+        Do("click GamePlayManager firePlayerShipGunsDown\nlook aim " + enemy + "\nwait 0.1"); // the first frame on it hits too
         Assert.Equal("redCH", Get<MeshRenderer>("aim").material.mainTexture.name);
         Assert.Same(Obj(enemy), Gp.currentEnemy);
         Transform barrel = Gp.machineGuns.transform.GetChild(3).GetChild(0);
         Along(barrel.forward, Obj(enemy).transform.position - barrel.position, 0.98f);
-        Do("click GamePlayManager firePlayerShipGunsDown\nwait 0.1");
         Assert.Equal(1 - 5 * damage, Bar(enemy).fillAmount, 3);
         Assert.True(Get<Animator>("gatlingGun1").GetBool("Firing"));
         Assert.NotNull(Obj("hitspark(Clone)"));
@@ -62,6 +61,14 @@ public class CombatTests
         Assert.True(r != null);
         Do("wait 0.2");
         Assert.True(r == null);
+    }
+
+    [Fact]
+    public void NoRocketFiresOnceTheCounterIsAtZero()
+    {
+        Play(1);
+        Do("set GamePlayManager rocketCounter 0\nclick GamePlayManager rocketLaunchPlayerShip\nwait 0.1");
+        Assert.False(FirstRocket(0).fire || FirstRocket(1).fire);
     }
 
     [Fact]
@@ -160,12 +167,26 @@ public class CombatTests
         Assert.Equal(0.96f, PlayerBar, 3);
     }
 
+    [Fact]
+    public void HeliWithoutAPathFiresWhenThePlayerIsWithinTenUnits()
+    {
+        Play(2);
+        Object.Destroy(Obj("L2heli2").GetComponent<SWS.splineMove>());
+        Vector3 heli = Obj("L2heli2").transform.position;
+        Do("wait 0.02\nmove PlayerShip " + heli.x + " 5 " + heli.z + "\nwait 0.5");
+        Assert.True(Get<Animator>("droneGun1").GetBool("Firing"));
+    }
+
     [Theory]
     [InlineData(1, 0.48f)]
     [InlineData(8, 3f)]
     public void EnemyFirePeriodTakesOneHundredthOfThePlayerBar(int level, float period)
     {
         Play(level);
+        GameObject deck = new GameObject("deck"); // a second collider on the player's layer counts once
+        deck.AddComponent<BoxCollider>();
+        deck.layer = Gp.playership.layer;
+        deck.transform.SetParent(Gp.playership.transform, false);
         Do("wait " + (period - 0.1f));
         Assert.Equal(1f, PlayerBar);
         Do("wait 0.2");

@@ -82,6 +82,16 @@ public class FlowTests
         Assert.False(On("levelTimesUpPanel") || On("subObjectives"));
     }
 
+    [Fact]
+    public void TimesUpWithoutTheSoundManagerStillFreezesTime()
+    {
+        Load("LevelSelection", false);
+        Do("click LevelSelection levelNoClick 1\nclick LevelSelection select_Level\nwait 4");
+        Do("set timer minute 0\nset timer countdown 0");
+        GamePlayManager.instance.levelFail();
+        Assert.True(On("levelTimesUpPanel") && Time.timeScale == 0);
+    }
+
     [Theory]
     [InlineData(3)]
     [InlineData(8)]

@@ -118,7 +118,7 @@ public class MenuTests : System.IDisposable
     }
 
     [Theory]
-    [InlineData(0, 1, 0)]    // first visit stores 1 and hides no lock yet
+    [InlineData(0, 1, 1)]    // first visit stores 1 and hides the first lock
     [InlineData(15, 10, 10)] // capped at 10, every lock hidden
     public void UnlockCountIsStoredAndCapped(int saved, int stored, int unlocked)
     {
