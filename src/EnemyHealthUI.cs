@@ -183,7 +183,7 @@ public class EnemyHealthUI : MonoBehaviour {
 		Destroy (temp, 1f);
 
 
-		if (SoundManager.instance != null && SoundManager.instance!=null) {
+		if (SoundManager.instance != null) {
 
 			SoundManager.instance.blast.Play ();
 
@@ -405,7 +405,7 @@ public class EnemyHealthUI : MonoBehaviour {
 		Destroy (temp, 1f);
 
 
-		if (SoundManager.instance != null && SoundManager.instance!=null) {
+		if (SoundManager.instance != null) {
 
 			SoundManager.instance.blast.Play ();
 
