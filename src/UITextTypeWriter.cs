@@ -73,10 +73,8 @@ public class UITextTypeWriter : MonoBehaviour {
 
     public IEnumerator PlayText()
     {
-        string story2 = story;
-        for (int i = 0; i < story2.Length; i++)
+        foreach (char letter in story)
         {
-            char letter = story2[i];
             txt.text += letter;
             // Each letter takes 0.03s, so a 30-character line takes about 0.9s.
             yield return new WaitForSeconds(0.03f);
