@@ -88,8 +88,7 @@ public class RayCastToAim : MonoBehaviour {
         GamePlayManager.instance.currentEnemy = hit.collider.gameObject;
         // The hit collider must have a second child with an EnemyHealthUI under it, and a first
         // child holding its weapons, or this throws.
-        GameObject GOno = hit.collider.gameObject.transform.GetChild(1).transform.GetComponentInChildren<EnemyHealthUI>().gameObject;
-        GamePlayManager.instance.currentEnemyHealth = GOno;
+        GamePlayManager.instance.currentEnemyHealth = hit.collider.gameObject.transform.GetChild(1).transform.GetComponentInChildren<EnemyHealthUI>().gameObject;
         GamePlayManager.instance.currentEnemyWeapons = GamePlayManager.instance.currentEnemy.transform.GetChild(0).gameObject;
         
     }
