@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Harness;
 
-/// <summary>Weapons screen (W1-W4): showcase weapons, racks, laser beam, HUD toggle, lights.</summary>
+/// <summary>Weapons screen: showcase weapons, racks, laser beam, HUD toggle, lights.</summary>
 public class WeaponsTests
 {
     static float Yaw(string name) { return Obj(name).transform.eulerAngles.y; }
